@@ -30,7 +30,7 @@ namespace OpenNOSClient.Example
                 }
                 if (answered == false)
                 {
-                    Console.Error.WriteLine("No answer from the service within {0} seconds", timeout.TotalSeconds);
+                    Console.Error.WriteLine("No result from the service within {0} seconds", timeout.TotalSeconds);
                     return 1;
                 }
                 return 0;
@@ -45,7 +45,7 @@ namespace OpenNOSClient.Example
 
         /// <summary>
         /// Makes the one request that args ask for. Returns null on wrong usage, else whether the
-        /// callback came within the timeout.
+        /// callback brought a result within the timeout.
         /// </summary>
         private static bool? Run(string[] args)
         {
@@ -100,13 +100,14 @@ namespace OpenNOSClient.Example
         }
 
         /// <summary>
-        /// Makes the request, waits for its callback and prints what it brought.
+        /// Makes the request, waits for its callback and prints what it brought. A null result, from a
+        /// failed request or a reply without the asked member, counts as no answer.
         /// </summary>
         private static bool Await<T>(Action<OpenNOSRestClientAsync.OpenNOSRestCallback<T>> request, Action<T> print)
         {
             var result = new TaskCompletionSource<T>();
             request(result.SetResult);
-            if (!result.Task.Wait(timeout))
+            if (!result.Task.Wait(timeout) || result.Task.Result == null)
             {
                 return false;
             }

@@ -38,7 +38,7 @@ namespace OpenNOSClient
             string url = GeneratePath(OpenNOSRequestTypes.LatestArticles, category);
             var callback = new RestCallback<OpenNOSResponse>(
                 (restRequest, restResponse, userState) =>
-                    openNOSCallback(restResponse.ContentEntity.LatestArticles.FirstOrDefault()));
+                    openNOSCallback(restResponse.ContentEntity?.LatestArticles?.FirstOrDefault()));
             BeginRequest(callback, url);
         }
 
@@ -53,7 +53,7 @@ namespace OpenNOSClient
 
             var callback = new RestCallback<OpenNOSResponse>(
                 (restRequest, restResponse, userState) =>
-                    openNOSCallback(restResponse.ContentEntity.LatestAudio.FirstOrDefault()));
+                    openNOSCallback(restResponse.ContentEntity?.LatestAudio?.FirstOrDefault()));
             BeginRequest(callback, url);
         }
 
@@ -68,9 +68,9 @@ namespace OpenNOSClient
             var callback = new RestCallback<OpenNOSResponse>(
                 (restRequest, restResponse, userState) =>
                 {
-                    // If the response lacks "latest_video", LatestVideo is null and this line
-                    // throws inside the Hammock callback.
-                    openNOSCallback(restResponse.ContentEntity.LatestVideo.FirstOrDefault());
+                    // If the request fails or the response lacks "latest_video", the callback gets
+                    // null.
+                    openNOSCallback(restResponse.ContentEntity?.LatestVideo?.FirstOrDefault());
                 });
             BeginRequest(callback, url);
         }
@@ -85,7 +85,7 @@ namespace OpenNOSClient
             string url = GenerateQueryPath(query);
             var callback = new RestCallback<OpenNOSResponse>(
                 (restRequest, restResponse, userState) =>
-                    openNOSCallback(restResponse.ContentEntity.SearchResults.FirstOrDefault()));
+                    openNOSCallback(restResponse.ContentEntity?.SearchResults?.FirstOrDefault()));
             BeginRequest(callback, url);
         }
 
@@ -134,7 +134,7 @@ namespace OpenNOSClient
             string url = GenerateGuidePath(guide, startDate, endDate, channel);
             var callback = new RestCallback<OpenNOSResponse>(
                             (restRequest, restResponse, userState) =>
-                                openNOSCallback(restResponse.ContentEntity.GuideResults.FirstOrDefault()));
+                                openNOSCallback(restResponse.ContentEntity?.GuideResults?.FirstOrDefault()));
             BeginRequest(callback, url);
         }
 

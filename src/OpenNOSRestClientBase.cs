@@ -93,9 +93,9 @@ namespace OpenNOSClient
         /// <returns>A url string.</returns>
         protected string GenerateQueryPath(string query)
         {
-            // The query is inserted as a path segment exactly as given, so any slashes in it
-            // become extra path segments.
-            return string.Format(CultureInfo.InvariantCulture, "{0}/key/{1}/output/json/q/{2}", OpenNOSRequestTypes.Query, key, query);
+            // The query is escaped into one path segment, slashes, question marks and hash signs
+            // included.
+            return string.Format(CultureInfo.InvariantCulture, "{0}/key/{1}/output/json/q/{2}", OpenNOSRequestTypes.Query, key, Uri.EscapeDataString(query));
         }
 
         /// <summary>
@@ -116,7 +116,7 @@ namespace OpenNOSClient
             // segment.
             if (channel != null)
             {
-                guidePath += "/channel/" + channel;
+                guidePath = guidePath.TrimEnd('/') + "/channel/" + channel;
             }
             return guidePath;
         }

@@ -27,6 +27,26 @@ namespace OpenNOSClient.Tests
             Assert.False(called);
         }
 
+        private sealed class PathClient : OpenNOSRestClientBase
+        {
+            public PathClient() : base("key")
+            {
+            }
+
+            public string GuidePath(DateTime? startDate, DateTime? endDate, string channel)
+            {
+                return GenerateGuidePath("guide/tv", startDate, endDate, channel);
+            }
+        }
+
+        [Fact]
+        public void GuidePathPutsOneSlashBeforeTheChannel()
+        {
+            var client = new PathClient();
+            Assert.Equal("guide/tv/key/key/output/json/channel/npo", client.GuidePath(null, null, "npo"));
+            Assert.Equal("guide/tv/key/key/output/json/start/2011-05-01/end/2011-05-02/channel/npo", client.GuidePath(new DateTime(2011, 5, 1), new DateTime(2011, 5, 2), "npo"));
+        }
+
         [Fact]
         public void SerializerWritesIndentedJsonUnderTheAttributeNamesAndReadsItBack()
         {

@@ -96,6 +96,10 @@ namespace OpenNOSClient.Tests
             Assert.Equal("binnenland", audio.Subcategory);
             Assert.Equal("http://example.com/img/au1.jpg", audio.Thumbnail);
             Assert.Equal(new[] { "begroting 3", "politiek 2", "kamer 1" }, result.Related.Select(related => related.Tag + " " + related.Count));
+
+            // The query goes as one escaped segment, and a failed request calls back with null.
+            Assert.Empty(Request<SearchResult>(callback => client.SearchContentAsync(callback, "begroting/kamer?")).Documents);
+            Assert.Null(Request<SearchResult>(callback => client.SearchContentAsync(callback, "")));
         }
 
         [Fact]
@@ -121,6 +125,8 @@ namespace OpenNOSClient.Tests
 
             Assert.Equal(new[] { new DateTime(2011, 5, 1), new DateTime(2011, 5, 2), new DateTime(2011, 5, 3) }, days.Select(day => day.Date));
             Assert.Equal(new[] { "t3 t2", "t5 t4", "t1" }, days.Select(day => string.Join(" ", day.GuideItems.Select(item => item.Id))));
+            // The service answers an empty channel with an error.
+            Assert.Null(Request<IEnumerable<GuideResult>>(callback => client.GetTVGuideAsync(callback, channel: "")));
         }
     }
 }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text.Json.Nodes;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Http.Features;
 
 namespace OpenNOSServer
 {
@@ -24,7 +25,9 @@ namespace OpenNOSServer
 
         public async Task Answer(HttpContext context)
         {
-            JsonNode answer = Find(context.Request.Path.Value.Split('/', StringSplitOptions.RemoveEmptyEntries));
+            // The raw target, as Kestrel decodes an escaped slash in a proxy-form path.
+            string path = new Uri(new Uri("http://localhost/"), context.Features.Get<IHttpRequestFeature>().RawTarget).AbsolutePath;
+            JsonNode answer = Find(path.Split('/', StringSplitOptions.RemoveEmptyEntries).Select(Uri.UnescapeDataString).ToArray());
             if (answer == null)
             {
                 context.Response.StatusCode = StatusCodes.Status404NotFound;

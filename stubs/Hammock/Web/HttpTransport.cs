@@ -13,13 +13,20 @@ namespace Hammock.Web
         private static readonly HttpClient client = new HttpClient();
 
         /// <summary>
-        /// Returns the body whatever the status code.
+        /// Returns the body whatever the status code, and an empty body when the request fails.
         /// </summary>
         public static async Task<string> GetAsync(string url)
         {
-            using (HttpResponseMessage response = await client.GetAsync(url))
+            try
             {
-                return await response.Content.ReadAsStringAsync();
+                using (HttpResponseMessage response = await client.GetAsync(url))
+                {
+                    return await response.Content.ReadAsStringAsync();
+                }
+            }
+            catch (HttpRequestException)
+            {
+                return string.Empty;
             }
         }
     }
